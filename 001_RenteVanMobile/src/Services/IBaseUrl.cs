@@ -1,0 +1,10 @@
+namespace RenteVan.Mobile.Services
+{
+    /// <summary>
+    /// Supplies the base address as a plain string.
+    /// </summary>
+    public interface IBaseUrl
+    {
+        string Get();
+    }
+}

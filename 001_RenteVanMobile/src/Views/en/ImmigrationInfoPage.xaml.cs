@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace RenteVan.Mobile.Views.en {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ImmigrationInfoPage : ContentPage {
+    }
+}

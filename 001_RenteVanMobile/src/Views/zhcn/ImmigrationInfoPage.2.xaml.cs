@@ -1,0 +1,11 @@
+using Prism.Navigation;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace RenteVan.Mobile.Views.zhcn
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ImmigrationInfoPage : ContentPage
+    {
+    }
+}

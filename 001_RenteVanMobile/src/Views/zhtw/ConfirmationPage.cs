@@ -1,0 +1,19 @@
+using System.Runtime.CompilerServices;
+using Xamarin.Forms;
+
+namespace RenteVan.Mobile.Views.zhtw
+{
+    [Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    public partial class ConfirmationPage : ContentPage
+    {
+        /// <summary>
+        /// Layout comes from the XAML markup, compiled at build time by the XamlCompilation
+        /// attribute.
+        /// </summary>
+        public ConfirmationPage()
+        {
+            // Must run first; named elements from the markup are null until it returns.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace RenteVan.Mobile.Views.zhtw
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class OtherArticleInputPage : ContentPage
+	{
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using Android.Content;
+using RenteVan.Mobile.Controls;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using DatePickerRenderer = Xamarin.Forms.Platform.Android.DatePickerRenderer;
+
+namespace RenteVan.Mobile.Droid.Controls
+{
+    public class EGDatePickerRenderer : DatePickerRenderer
+    {
+        public EGDatePickerRenderer(Context context) : base(context) { }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<DatePicker> e)
+        {
+            base.OnElementChanged(e);
+
+            var element = Element as EGDatePicker;
+
+            if (Control == null || element == null) return;
+
+            // A date of 1900/1/1 is treated as "nothing picked yet", so the placeholder text and
+            // pale colour are shown instead of a date.
+            if (!string.IsNullOrWhiteSpace(element.Placeholder) && element.Date == DateTime.Parse("1900/1/1"))
+            {
+                Control.Text = element.Placeholder;
+                Control.SetTextColor(((Color)Application.Current.Resources["PaleTextColor"]).ToAndroid());
+            }
+            else
+            {
+                Control.SetTextColor(Android.Graphics.Color.Black);
+            }
+
+            // Handlers are attached on every element change and never removed, so a reused
+            // renderer accumulates subscriptions.
+            element.DateSelected += (sender, arg) => {
+                DateTime date = arg.NewDate;
+                Control.SetTextColor(Android.Graphics.Color.Black);
+                // A picked date only replaces the text when its short form differs from the
+                // placeholder string.
+                if (date.ToShortDateString() != element.Placeholder) // 値が変わっているか判定
+                {
+                    Control.Text = element.Date.ToShortDateString();
+                }
+
+            };
+
+            element.Focused += (sender, arg) => {
+                // While the placeholder is showing, focusing first moves the date to InitDate so
+                // the dialog does not open on 1900/1/1.
+                if (Control.Text == element.Placeholder)
+                {
+                    element.Date = element.InitDate;
+                }
+                // The real bounds are applied only on focus, so the placeholder date can sit
+                // outside them until then.
+                element.MinimumDate = element.CustomMinimumDate;
+                element.MaximumDate = element.CustomMaximumDate;
+            };
+        }
+    }
+}
