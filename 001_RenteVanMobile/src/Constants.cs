@@ -316,5 +316,65 @@ namespace RenteVan.Mobile
             /// </summary>
             public static readonly uint ArticleMarketValue = 12;
         }
+
+        /// <summary>
+        /// 画面名（"言語コード.画面名"で遷移先になる）
+        /// </summary>
+        public static class PageName
+        {
+            public static readonly string FilerPage = "FilerPage";
+            public static readonly string BasicInfoPage = "BasicInfoPage";
+            public static readonly string ImmigrationInfoPage = "ImmigrationInfoPage";
+            public static readonly string QuestionPage = "QuestionPage";
+            public static readonly string UnaccompaniedBaggagePage = "UnaccompaniedBaggagePage";
+            public static readonly string MainArticlesPage = "MainArticlesPage";
+            public static readonly string OtherArticleInputPage = "OtherArticleInputPage";
+            public static readonly string MenuPage = "MenuPage";
+            public static readonly string ConfirmationPage = "ConfirmationPage";
+        }
+
+        /// <summary>
+        /// 画面遷移パラメータのキー情報
+        /// </summary>
+        public static class Parameter
+        {
+            /// <summary>
+            /// その他物品の番号
+            /// </summary>
+            public static readonly string OtherArticleNo = "otherArticleNo";
+        }
+
+        /// <summary>
+        /// 言語コード
+        /// </summary>
+        public static class LanguageKind
+        {
+            /// <summary>
+            /// 日本語
+            /// </summary>
+            public static readonly string Japanese = Models.LanguageMaster.LANG_CODE_JAPANESE;
+        }
+
+        /// <summary>
+        /// 言語コード（LanguageKindの別名）
+        /// </summary>
+        public static class LanguageType
+        {
+            /// <summary>
+            /// 日本語
+            /// </summary>
+            public static readonly string ja = LanguageKind.Japanese;
+        }
+
+        /// <summary>
+        /// 入力値の最小文字数情報
+        /// </summary>
+        public static class MinNumber
+        {
+            /// <summary>
+            /// 最小文字数なし
+            /// </summary>
+            public static readonly uint Zero = 0;
+        }
     }
 }

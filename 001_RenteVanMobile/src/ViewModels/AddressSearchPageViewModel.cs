@@ -1,4 +1,4 @@
-using RenteVan.Mobile.Constants;
+using static RenteVan.Mobile.Constants;
 using RenteVan.Mobile.Models;
 using RenteVan.Mobile.Resources.Languages;
 using RenteVan.Mobile.Services;
@@ -48,6 +48,7 @@ namespace RenteVan.Mobile.ViewModels
 
             GoBackCommand = new DelegateCommand(GoBackAsync);
             ItemSelectedCommand = new DelegateCommand<string>(ItemSelectedAsync);
+            AppearingPageCommand = new DelegateCommand<object>(AppearingPage);
 
             // The language is read once at construction; later changes made elsewhere are not seen
             // by this instance, and "ja" is used until a language has been saved.
@@ -71,6 +72,19 @@ namespace RenteVan.Mobile.ViewModels
             if (!parameters.TryGetValue("customsDeclaration", out _declaration))
             {
                 throw new ArgumentNullException(nameof(_declaration));
+            }
+        }
+
+        public ICommand AppearingPageCommand { get; }
+
+        /// <summary>
+        /// 表示時に郵便番号の入力欄へフォーカスする
+        /// </summary>
+        void AppearingPage(object param)
+        {
+            if (param is Entry entry)
+            {
+                entry.Focus();
             }
         }
 

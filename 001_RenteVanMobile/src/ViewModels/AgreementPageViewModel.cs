@@ -5,7 +5,7 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
-using RenteVan.Mobile.Constants;
+using static RenteVan.Mobile.Constants;
 using RenteVan.Mobile.Models;
 using RenteVan.Mobile.Services;
 using Prism.Mvvm;

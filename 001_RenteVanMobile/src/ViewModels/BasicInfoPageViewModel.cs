@@ -1,4 +1,4 @@
-using RenteVan.Mobile.Constants;
+using static RenteVan.Mobile.Constants;
 using RenteVan.Mobile.Services;
 using Prism.Commands;
 using Prism.Mvvm;

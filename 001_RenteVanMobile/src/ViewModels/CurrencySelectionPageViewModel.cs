@@ -88,7 +88,7 @@ namespace RenteVan.Mobile.ViewModels
             }
 
             //保存する
-            declarationService.UpdateCustomsDeclaration(this.declaration, limitedUpdate: true);
+            declarationService.UpdateCustomsDeclaration(this.declaration, save: true);
 
             // 遷移先で使用するデータ
             NavigationParameters navigationParameters = new NavigationParameters();

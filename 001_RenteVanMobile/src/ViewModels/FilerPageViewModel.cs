@@ -207,7 +207,7 @@ namespace RenteVan.Mobile.ViewModels
                 if (await this.pageDialogService.DisplayAlertAsync(deleteConfirmDialogTitle, deleteConfirmDialogMessage, deleteConfirmDialogYes, deleteConfirmDialogNo))
                 {
                     // The list is rebuilt only after a confirmed delete.
-                    declarationService.DeleteCustomsDeclaration(declaration, limitedUpdate:true);
+                    declarationService.DeleteCustomsDeclaration(declaration, save:true);
                     this.UpdateItemList();
                 }
             }
@@ -507,7 +507,7 @@ namespace RenteVan.Mobile.ViewModels
             }
 
             // The trimmed values are saved, so the stored declaration itself is changed.
-            this.declarationService.UpdateCustomsDeclaration(declaration, limitedUpdate: true);
+            this.declarationService.UpdateCustomsDeclaration(declaration, save: true);
         }
 
         public void OnNavigatedFrom(NavigationParameters parameters)

@@ -1,4 +1,4 @@
-using RenteVan.Mobile.Constants;
+using static RenteVan.Mobile.Constants;
 using RenteVan.Mobile.Controls;
 using RenteVan.Mobile.Models;
 using RenteVan.Mobile.Services;

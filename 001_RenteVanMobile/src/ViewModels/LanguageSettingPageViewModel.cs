@@ -6,7 +6,7 @@ using Prism.Navigation;
 using RenteVan.Mobile.Models;
 using Prism.Commands;
 using System.Windows.Input;
-using RenteVan.Mobile.Constants;
+using static RenteVan.Mobile.Constants;
 using System.Globalization;
 using RenteVan.Mobile.Resources.Languages;
 using System.Linq;

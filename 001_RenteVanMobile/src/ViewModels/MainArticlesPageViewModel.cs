@@ -11,7 +11,6 @@ using Prism.Services;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using System;
-using RenteVan.Mobile.Models.Exceptions;
 using System.Text.RegularExpressions;
 
 namespace RenteVan.Mobile.ViewModels

@@ -253,6 +253,9 @@ namespace RenteVan.Mobile.ViewModels
                 .ToAsyncReactiveCommand();
             this.NavigationCommand.Subscribe(async _ => await this.NavigationAsync());
 
+            // HelpCommandイベント登録
+            this.HelpCommand.Subscribe(DisplayHelp).AddTo(this.disposables);
+
             this.LabelNext = stringResourceService.GetStringResource(Constants.ResourceKey.ToolbarLabelNext, this.languageSetiing);
             this.LabelYes = stringResourceService.GetStringResource(Constants.ResourceKey.AnswerYes, this.languageSetiing);
             this.LabelNo = stringResourceService.GetStringResource(Constants.ResourceKey.AnswerNo, this.languageSetiing);

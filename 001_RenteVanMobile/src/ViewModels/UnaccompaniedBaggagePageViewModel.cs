@@ -161,7 +161,7 @@ namespace RenteVan.Mobile.ViewModels
             }
 
             // The command's can-execute follows CanGoNext.
-            NavigationCommand = CanGoNext.ToAsyncReactiveCommand();
+            NavigationCommand = CanGoNext.ToAsyncReactiveCommand<string>();
             NavigationCommand.Subscribe(async pageName =>
            {
                await NavigationAsync(pageName);
