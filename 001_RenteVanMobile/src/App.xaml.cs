@@ -25,6 +25,50 @@ namespace RenteVan.Mobile
         {
         }
 
+        /// <summary>
+        /// 画面・ViewModel・サービスをコンテナに登録する
+        /// </summary>
+        protected override void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            containerRegistry.RegisterForNavigation<NavigationPageEx>("NavigationPageEx");
+
+            // Page names are "{lang}.{Page}". Each language has its own view folder (zh-cn in zhcn) and
+            // all share one view model per page, so every view is registered with its view model.
+            var languages = new[] { ("ja", "ja"), ("en", "en"), ("zh-cn", "zhcn"), ("zh-tw", "zhtw"), ("ko", "ko") };
+            var pages = new[]
+            {
+                "AgreementPage", "TutorialPage", "FilerPage", "MenuPage", "LanguageSettingPage", "QandAPage",
+                "OSSLicensePage", "HtmlPage", "BasicInfoPage", "AddressSearchPage", "ImmigrationInfoPage",
+                "SuggestionPage", "QuestionPage", "UnaccompaniedBaggagePage", "MainArticlesPage",
+                "OtherArticleInputPage", "MainCurrencySelectionPage", "CurrencyAreaSelectionPage",
+                "CurrencySelectionPage", "ConfirmationPage", "QRCodePage"
+            };
+            var register = typeof(IContainerRegistry).GetMethods()
+                .Single(m => m.Name == nameof(IContainerRegistry.RegisterForNavigation) && m.GetGenericArguments().Length == 2);
+            foreach (var (code, folder) in languages)
+            {
+                foreach (var page in pages)
+                {
+                    var view = typeof(App).Assembly.GetType($"RenteVan.Mobile.Views.{folder}.{page}");
+                    if (view == null)
+                    {
+                        // AddressSearchPage exists only in ja
+                        continue;
+                    }
+                    var viewModel = typeof(App).Assembly.GetType($"RenteVan.Mobile.ViewModels.{page}ViewModel");
+                    register.MakeGenericMethod(view, viewModel).Invoke(containerRegistry, new object[] { $"{code}.{page}" });
+                }
+            }
+
+            containerRegistry.Register<IDeclarationService, DeclarationService>();
+            // These load their master data and tables once and keep them.
+            containerRegistry.RegisterSingleton<IMasterService, MasterService>();
+            containerRegistry.RegisterSingleton<IDecisionTableService, DecisionTableService>();
+            containerRegistry.RegisterSingleton<IStringResourceService, StringResourceService>();
+            containerRegistry.Register<IRSACryptService, RSACryptService>();
+            containerRegistry.Register<IValidationService, ValidationService>();
+        }
+
         protected override void OnInitialized()
         {
             InitializeComponent();

@@ -1,6 +1,8 @@
 using RenteVan.Mobile.Controls;
 using RenteVan.Mobile.Effects;
 using RenteVan.Mobile.Extensions;
+using RenteVan.Mobile.Models;
+using RenteVan.Mobile.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -9,6 +11,9 @@ namespace RenteVan.Mobile.Views.en
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BasicInfoPage : ContentPage
     {
+        private PickerEx Occupations;
+        private PickerEx Prefectures;
+
         public BasicInfoPage()
         {
             InitializeComponent();

@@ -4,5 +4,8 @@ using Xamarin.Forms.Xaml;
 namespace RenteVan.Mobile.Views.en {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ImmigrationInfoPage : ContentPage {
+        public ImmigrationInfoPage() {
+            InitializeComponent();
+        }
     }
 }

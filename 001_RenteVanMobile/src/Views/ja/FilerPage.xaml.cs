@@ -1,4 +1,3 @@
-using RenteVan.Mobile.ViewModels.ja;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -7,6 +7,15 @@ namespace RenteVan.Mobile.Views.ja {
     using Xamarin.Forms;
 
     public partial class ImmigrationInfoPage : ContentPage {
+        EGDatePicker ImmigrationDate;
+        Stepper FellowPassengerO20;
+        Stepper FellowPassenger6to19;
+        Stepper FellowPassengerU6;
+
+        public ImmigrationInfoPage() {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Builds the page in code; named controls are registered for lookup by name.
         /// </summary>

@@ -2,7 +2,6 @@ using Xamarin.Forms.Xaml;
 
 namespace RenteVan.Mobile.Views.ko
 {
-    [XamlFilePath("Views\\ko\\MainCurrencySelectionPage.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MainCurrencySelectionPage : Xamarin.Forms.ContentPage
     {

@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 
 
-using RenteVan.Mobile.ViewModels.zhcn;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;

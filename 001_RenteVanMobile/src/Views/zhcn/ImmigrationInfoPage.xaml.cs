@@ -11,6 +11,16 @@ namespace RenteVan.Mobile.Views.zhcn
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ImmigrationInfoPage : ContentPage
     {
+        EGDatePicker ImmigrationDate;
+        Stepper FellowPassengerO20;
+        Stepper FellowPassenger6to19;
+        Stepper FellowPassengerU6;
+
+        public ImmigrationInfoPage()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Builds the page in code; the three Stepper fields are created first because the date tap
         /// passes ImmigrationDate as its command parameter and CreateFellowPassengerCell configures
@@ -122,7 +132,7 @@ namespace RenteVan.Mobile.Views.zhcn
             flightNoteLayout.Children.Add(new Label
             {
                 Style = GetResource<Style>("LabelDescription"),
-                Text = "※请以2位的航空公司代码及4位的航班号输入所乘航班。如果是聯合航班，請輸入主要航班的航班名稱。"
+                Text = "※请以2位的航空公司代码及4位的航班号输入所乘航班。如果是联合航班，请输入主要航班的航班名称。"
             });
             section.Add(new ViewCell { View = flightNoteLayout });
 

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using RenteVan.Mobile.ViewModels.zhcn;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using RenteVan.Mobile.Controls;
@@ -9,8 +8,16 @@ using RenteVan.Mobile.Effects;
 
 namespace RenteVan.Mobile.Views.zhcn
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OtherArticleInputPage : ContentPage
     {
+        public OtherArticleInputPage()
+        {
+            this.InitializeComponent();
+            // Runs after InitializeComponent creates CounterWords; preselects the fifth unit
+            // entry.
+            this.CounterWords.SelectedIndex = 4;
+        }
 
         /// <summary>
         /// Kept public so the tap rows can hand this instance to the view model as a command
@@ -26,13 +33,13 @@ namespace RenteVan.Mobile.Views.zhcn
         private void InitializeComponent()
         {
             On<iOS>().SetUseSafeArea(true);
-            NavigationPage.SetBackButtonTitle(this, "");
+            Xamarin.Forms.NavigationPage.SetBackButtonTitle(this, "");
             SetBinding(TitleProperty, new Binding("PageTitle"));
             BackgroundColor = GetResource<Color>("ButtonAreaBack");
 
             var nextItem = new ToolbarItem { Name = "Next" };
-            nextItem.SetBinding(MenuItem.TextProperty, new Binding("LabelNext"));
-            nextItem.SetBinding(MenuItem.CommandProperty, new Binding("NavigationCommand"));
+            nextItem.SetBinding(Xamarin.Forms.MenuItem.TextProperty, new Binding("LabelNext"));
+            nextItem.SetBinding(Xamarin.Forms.MenuItem.CommandProperty, new Binding("NavigationCommand"));
             ToolbarItems.Add(nextItem);
 
             var rootLayout = new StackLayout { Spacing = 0 };
@@ -72,7 +79,7 @@ namespace RenteVan.Mobile.Views.zhcn
             section.Add(CreateHeaderCell("number.png", "数量"));
 
             var countLayout = CreateInputLayout();
-            countLayout.Children.Add(CreateEntry("输入数量", "Count", null));
+            countLayout.Children.Add(CreateEntry("输入数量", "Count", "IsEnableEdit"));
             section.Add(new ViewCell { View = countLayout });
 
             CounterWords = CreatePicker("CounterWords", "CounterWords", "SelectedCounterWord", "IsEnableEdit", "从列表中选择单位");
@@ -171,7 +178,7 @@ namespace RenteVan.Mobile.Views.zhcn
         {
             // Throws if the key is missing from the application resources or holds a value of
             // another type.
-            return (T)Application.Current.Resources[key];
+            return (T)Xamarin.Forms.Application.Current.Resources[key];
         }
 
         private static StackLayout CreateInputLayout()
@@ -218,22 +225,22 @@ namespace RenteVan.Mobile.Views.zhcn
             return new ViewCell { View = layout };
         }
 
-        private static Entry CreateEntry(string placeholder, string textPath, string isEnabledPath)
+        private static Xamarin.Forms.Entry CreateEntry(string placeholder, string textPath, string isEnabledPath)
         {
-            var entry = new Entry
+            var entry = new Xamarin.Forms.Entry
             {
                 Style = GetResource<Style>("InfoEntry"),
                 Placeholder = placeholder,
                 HorizontalTextAlignment = TextAlignment.End
             };
-            entry.SetBinding(Entry.TextProperty, new Binding(textPath));
+            entry.SetBinding(Xamarin.Forms.Entry.TextProperty, new Binding(textPath));
             // Count and price both accept numbers only, so both use the numeric keyboard.
             entry.Keyboard = Keyboard.Numeric;
-            // Passing null leaves the entry always enabled, as the count entry is. The price entry
-            // follows IsEnableEdit.
+            // Passing null leaves the entry always enabled. The count and price entries follow
+            // IsEnableEdit.
             if (isEnabledPath != null)
             {
-                entry.SetBinding(VisualElement.IsEnabledProperty, new Binding(isEnabledPath));
+                entry.SetBinding(Xamarin.Forms.VisualElement.IsEnabledProperty, new Binding(isEnabledPath));
             }
             entry.Effects.Add(new TextFieldBorderLessEffect());
             entry.Effects.Add(new EntryNoFullscreenEffect());
@@ -244,14 +251,14 @@ namespace RenteVan.Mobile.Views.zhcn
         {
             var picker = new PickerEx { StyleId = name };
             picker.Style = GetResource<Style>("InfoPicker");
-            picker.SetBinding(Picker.ItemsSourceProperty, new Binding(itemsPath));
+            picker.SetBinding(Xamarin.Forms.Picker.ItemsSourceProperty, new Binding(itemsPath));
             // Every item in the bound lists must expose a Name property, or the picker shows blank
             // entries.
             picker.ItemDisplayBinding = new Binding("Name");
-            picker.SetBinding(Picker.SelectedItemProperty, new Binding(selectedPath));
+            picker.SetBinding(Xamarin.Forms.Picker.SelectedItemProperty, new Binding(selectedPath));
             if (isEnabledPath != null)
             {
-                picker.SetBinding(VisualElement.IsEnabledProperty, new Binding(isEnabledPath));
+                picker.SetBinding(Xamarin.Forms.VisualElement.IsEnabledProperty, new Binding(isEnabledPath));
             }
             picker.Title = title;
             picker.Effects.Add(new TextFieldBorderLessEffect());

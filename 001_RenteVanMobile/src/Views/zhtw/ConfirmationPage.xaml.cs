@@ -6,5 +6,14 @@ namespace RenteVan.Mobile.Views.zhtw
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ConfirmationPage : ContentPage
     {
+        /// <summary>
+        /// Layout comes from the XAML markup, compiled at build time by the XamlCompilation
+        /// attribute.
+        /// </summary>
+        public ConfirmationPage()
+        {
+            // Must run first; named elements from the markup are null until it returns.
+            InitializeComponent();
+        }
     }
 }

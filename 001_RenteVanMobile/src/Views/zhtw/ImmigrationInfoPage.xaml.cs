@@ -4,6 +4,15 @@ namespace RenteVan.Mobile.Views.zhtw
     [Xamarin.Forms.Xaml.XamlCompilationAttribute(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class ImmigrationInfoPage : Xamarin.Forms.ContentPage
     {
+        RenteVan.Mobile.Controls.EGDatePicker ImmigrationDate;
+        Xamarin.Forms.Stepper FellowPassengerO20;
+        Xamarin.Forms.Stepper FellowPassenger6to19;
+        Xamarin.Forms.Stepper FellowPassengerU6;
+
+        public ImmigrationInfoPage()
+        {
+            InitializeComponent();
+        }
 
         /// <summary>
         /// Builds the page in code; Next passes "QuestionPage" to NavigationCommand, and each
@@ -96,7 +105,7 @@ namespace RenteVan.Mobile.Views.zhtw
             _BoxView_BoxView.SetValue(Xamarin.Forms.View.HorizontalOptionsProperty, Xamarin.Forms.LayoutOptions.Start);
             _StackLayout_StackLayout5.Children.Add(_BoxView_BoxView);
             var _Label_Label4 = new Xamarin.Forms.Label() {Style = (Xamarin.Forms.Style)Xamarin.Forms.Application.Current.Resources["LabelDescription"]};
-            _Label_Label4.SetValue(Xamarin.Forms.Label.TextProperty, "※請以2位數的航空公司代碼及4位數的航班號輸入搭乘航班。如果是联合航班，请输入主要航班的航班名称。");
+            _Label_Label4.SetValue(Xamarin.Forms.Label.TextProperty, "※請以2位數的航空公司代碼及4位數的航班號輸入搭乘航班。如果是聯合航班，請輸入主要航班的航班名稱。");
             _StackLayout_StackLayout5.Children.Add(_Label_Label4);
             _ViewCell_ViewCell3.View = _StackLayout_StackLayout5;
             __mainSection__.Add(_ViewCell_ViewCell3);

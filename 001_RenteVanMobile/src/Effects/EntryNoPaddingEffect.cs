@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace RenteVan.Mobile.Effects
+{
+    /// <summary>
+    /// テキスト入力の内側余白を消すエフェクト
+    /// </summary>
+    public class EntryNoPaddingEffect : RoutingEffect
+    {
+        public EntryNoPaddingEffect() : base("RenteVan.EntryNoPaddingEffect")
+        {
+        }
+    }
+}

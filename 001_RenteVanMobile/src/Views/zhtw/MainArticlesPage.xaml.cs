@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace RenteVan.Mobile.Views.zhtw
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MainArticlesPage : ContentPage
+    {
+        public MainArticlesPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
