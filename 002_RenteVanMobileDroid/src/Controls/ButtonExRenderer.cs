@@ -11,6 +11,8 @@ using Xamarin.Forms.Platform.Android;
 using Xamarin.Forms.Platform.Android.AppCompat;
 using ButtonRenderer = Xamarin.Forms.Platform.Android.AppCompat.ButtonRenderer;
 
+[assembly: ExportRenderer(typeof(ButtonEx), typeof(RenteVan.Mobile.Droid.Controls.ButtonExRenderer))]
+
 namespace RenteVan.Mobile.Droid.Controls
 {
     public class ButtonExRenderer : ButtonRenderer

@@ -5,6 +5,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using DatePickerRenderer = Xamarin.Forms.Platform.Android.DatePickerRenderer;
 
+[assembly: ExportRenderer(typeof(EGDatePicker), typeof(RenteVan.Mobile.Droid.Controls.EGDatePickerRenderer))]
+
 namespace RenteVan.Mobile.Droid.Controls
 {
     public class EGDatePickerRenderer : DatePickerRenderer

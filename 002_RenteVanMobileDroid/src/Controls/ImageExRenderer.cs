@@ -5,6 +5,8 @@ using Xamarin.Forms.Platform.Android;
 using RenteVan.Mobile.Controls;
 using ImageRenderer = Xamarin.Forms.Platform.Android.ImageRenderer;
 
+[assembly: ExportRenderer(typeof(ImageEx), typeof(RenteVan.Mobile.Droid.Controls.ImageExRenderer))]
+
 namespace RenteVan.Mobile.Droid.Controls
 {
     public class ImageExRenderer : ImageRenderer

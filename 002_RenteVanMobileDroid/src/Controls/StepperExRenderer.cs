@@ -7,6 +7,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using StepperRenderer = Xamarin.Forms.Platform.Android.StepperRenderer;
 
+[assembly: ExportRenderer(typeof(Stepper), typeof(RenteVan.Mobile.Droid.Controls.StepperExRenderer))]
+
 namespace RenteVan.Mobile.Droid.Controls
 {
     public class StepperExRenderer : StepperRenderer

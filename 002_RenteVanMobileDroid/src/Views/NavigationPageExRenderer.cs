@@ -3,6 +3,8 @@ using AndroidX.AppCompat.Widget;
 using Xamarin.Forms.Platform.Android;
 using Xamarin.Forms.Platform.Android.AppCompat;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(RenteVan.Mobile.Views.NavigationPageEx), typeof(RenteVan.Mobile.Droid.Views.NavigationPageExRenderer))]
+
 namespace RenteVan.Mobile.Droid.Views
 {
     public class NavigationPageExRenderer : NavigationPageRenderer {
