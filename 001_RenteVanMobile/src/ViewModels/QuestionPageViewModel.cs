@@ -196,6 +196,13 @@ namespace RenteVan.Mobile.ViewModels
                 }
             }
 
+            // Coming back (from the help page) keeps the subscription of the first entry; a second one
+            // would move on at once with the current answer.
+            if (isInitialized)
+            {
+                return;
+            }
+
             // Each answer is written to the question, and once initialized the declaration is
             // saved and the next page opened. Tapping Yes or No therefore advances without
             // pressing Next.

@@ -326,6 +326,13 @@ namespace RenteVan.Mobile.ViewModels
                 }
             }
 
+            // Coming back (from the help page) keeps what the first entry set up; a second subscription
+            // would move on twice.
+            if (isInitialized)
+            {
+                return;
+            }
+
             // Stored values are copied in before the subscription below exists, so they don't
             // trigger auto-navigation.
             SelectedAnswer.Value = declaration.CustomsDeclaration.UnaccompaniedBaggage.Answer;
