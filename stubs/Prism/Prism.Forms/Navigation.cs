@@ -125,6 +125,10 @@ namespace Prism.Navigation
                     segmentParameters.Add(entry.Key, entry.Value);
                 }
                 var next = createPage(q < 0 ? segment : segment.Substring(0, q));
+                if (next is NavigationPage created)
+                {
+                    created.Popped += PageUtilities.OnPopped;
+                }
                 PageUtilities.Invoke<INavigatingAware>(next, a => a.OnNavigatingTo(segmentParameters));
                 if (first == null)
                 {
@@ -210,7 +214,15 @@ namespace Prism.Navigation
             }
             else
             {
-                await navigationPage.PopAsync(animated);
+                PageUtilities.GoingBack = true;
+                try
+                {
+                    await navigationPage.PopAsync(animated);
+                }
+                finally
+                {
+                    PageUtilities.GoingBack = false;
+                }
             }
             PageUtilities.Invoke<INavigatedAware>(page, a => a.OnNavigatedFrom(parameters));
             PageUtilities.Invoke<INavigatedAware>(back, a => a.OnNavigatedTo(parameters));
@@ -221,6 +233,25 @@ namespace Prism.Navigation
 
     internal static class PageUtilities
     {
+        /// <summary>True while GoBackAsync pops, so that its pop is not taken for the back key.</summary>
+        public static bool GoingBack;
+
+        /// <summary>
+        /// The back key popped a page (not GoBackAsync): that page has left for good, and the page below comes
+        /// back with no parameters.
+        /// </summary>
+        public static void OnPopped(object sender, NavigationEventArgs e)
+        {
+            if (GoingBack)
+            {
+                return;
+            }
+            var parameters = new NavigationParameters();
+            Invoke<INavigatedAware>(e.Page, a => a.OnNavigatedFrom(parameters));
+            Invoke<INavigatedAware>(((NavigationPage)sender).CurrentPage, a => a.OnNavigatedTo(parameters));
+            Destroy(e.Page);
+        }
+
         /// <summary>The page on top: the last modal's, else MainPage's current page.</summary>
         public static Page TopPage()
         {
