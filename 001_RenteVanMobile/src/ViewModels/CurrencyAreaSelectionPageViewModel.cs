@@ -11,7 +11,7 @@ namespace RenteVan.Mobile.ViewModels
     /// 地域選択画面。タップされた地域名を area として、受け取った申告データ・物品番号・選択中の通貨と
     /// 一緒に通貨選択画面へ渡す。
     /// </summary>
-    internal class CurrencyAreaSelectionPageViewModel : BindableBase, INavigatingAware
+    public class CurrencyAreaSelectionPageViewModel : BindableBase, INavigatingAware
     {
         readonly INavigationService navigationService;
         DeclarationInfo declaration;
