@@ -1,9 +1,8 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using static Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
 using RenteVan.Mobile.Controls;
-using RenteVan.Mobile.ViewModels;
 using RenteVan.Mobile.Effects;
 
 namespace RenteVan.Mobile.Views.zhcn
@@ -33,13 +32,13 @@ namespace RenteVan.Mobile.Views.zhcn
         private void InitializeComponent()
         {
             On<iOS>().SetUseSafeArea(true);
-            Xamarin.Forms.NavigationPage.SetBackButtonTitle(this, "");
+            NavigationPage.SetBackButtonTitle(this, "");
             SetBinding(TitleProperty, new Binding("PageTitle"));
             BackgroundColor = GetResource<Color>("ButtonAreaBack");
 
             var nextItem = new ToolbarItem { Name = "Next" };
-            nextItem.SetBinding(Xamarin.Forms.MenuItem.TextProperty, new Binding("LabelNext"));
-            nextItem.SetBinding(Xamarin.Forms.MenuItem.CommandProperty, new Binding("NavigationCommand"));
+            nextItem.SetBinding(MenuItem.TextProperty, new Binding("LabelNext"));
+            nextItem.SetBinding(MenuItem.CommandProperty, new Binding("NavigationCommand"));
             ToolbarItems.Add(nextItem);
 
             var rootLayout = new StackLayout { Spacing = 0 };
@@ -178,7 +177,7 @@ namespace RenteVan.Mobile.Views.zhcn
         {
             // Throws if the key is missing from the application resources or holds a value of
             // another type.
-            return (T)Xamarin.Forms.Application.Current.Resources[key];
+            return (T)Application.Current.Resources[key];
         }
 
         private static StackLayout CreateInputLayout()
@@ -225,22 +224,22 @@ namespace RenteVan.Mobile.Views.zhcn
             return new ViewCell { View = layout };
         }
 
-        private static Xamarin.Forms.Entry CreateEntry(string placeholder, string textPath, string isEnabledPath)
+        private static Entry CreateEntry(string placeholder, string textPath, string isEnabledPath)
         {
-            var entry = new Xamarin.Forms.Entry
+            var entry = new Entry
             {
                 Style = GetResource<Style>("InfoEntry"),
                 Placeholder = placeholder,
                 HorizontalTextAlignment = TextAlignment.End
             };
-            entry.SetBinding(Xamarin.Forms.Entry.TextProperty, new Binding(textPath));
+            entry.SetBinding(Entry.TextProperty, new Binding(textPath));
             // Count and price both accept numbers only, so both use the numeric keyboard.
             entry.Keyboard = Keyboard.Numeric;
             // Passing null leaves the entry always enabled. The count and price entries follow
             // IsEnableEdit.
             if (isEnabledPath != null)
             {
-                entry.SetBinding(Xamarin.Forms.VisualElement.IsEnabledProperty, new Binding(isEnabledPath));
+                entry.SetBinding(VisualElement.IsEnabledProperty, new Binding(isEnabledPath));
             }
             entry.Effects.Add(new TextFieldBorderLessEffect());
             entry.Effects.Add(new EntryNoFullscreenEffect());
@@ -251,14 +250,14 @@ namespace RenteVan.Mobile.Views.zhcn
         {
             var picker = new PickerEx { StyleId = name };
             picker.Style = GetResource<Style>("InfoPicker");
-            picker.SetBinding(Xamarin.Forms.Picker.ItemsSourceProperty, new Binding(itemsPath));
+            picker.SetBinding(Picker.ItemsSourceProperty, new Binding(itemsPath));
             // Every item in the bound lists must expose a Name property, or the picker shows blank
             // entries.
             picker.ItemDisplayBinding = new Binding("Name");
-            picker.SetBinding(Xamarin.Forms.Picker.SelectedItemProperty, new Binding(selectedPath));
+            picker.SetBinding(Picker.SelectedItemProperty, new Binding(selectedPath));
             if (isEnabledPath != null)
             {
-                picker.SetBinding(Xamarin.Forms.VisualElement.IsEnabledProperty, new Binding(isEnabledPath));
+                picker.SetBinding(VisualElement.IsEnabledProperty, new Binding(isEnabledPath));
             }
             picker.Title = title;
             picker.Effects.Add(new TextFieldBorderLessEffect());
