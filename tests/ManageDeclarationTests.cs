@@ -87,7 +87,7 @@ namespace RenteVan.Tests
 
         // Job 11: on question 1's "yes" an article is needed before OK; the user picks an article, a letter in the
         // count is refused (the phone vibrates), help opens and closes, a second article is added and deleted,
-        // and OK saves the one article and goes on to the review.
+        // OK saves the one article and goes on to the review, and back there No.1 is deleted.
         [Fact]
         public void OtherArticlesAreEnteredAddedRemovedAndDecided()
         {
@@ -133,6 +133,13 @@ namespace RenteVan.Tests
             Assert.IsType<En.ConfirmationPage>(app.CurrentPage);
             var article = new DeclarationService().GetCustomsDeclarations().Single().CustomsDeclaration.OtherArticles.Single();
             Assert.Equal(("910211", "2", "1", "12000"), (article.Code, article.Count, article.CounterWord, article.MarketValue));
+
+            // deleting No.1 rebuilds the stack as the decision table has it: no main articles, the baggage page under it
+            app.App.MainPage.SendBackButtonPressed();
+            AppHarness.Tap(Button("Delete"));
+            Assert.Equal("Other articles(No.1)", app.CurrentPage.Title);
+            var stack = app.App.MainPage.Navigation.NavigationStack;
+            Assert.IsType<En.UnaccompaniedBaggagePage>(stack[stack.Count - 2]);
         }
 
         // Job 14: issuing from the list shows the review, then the QR code with name and dates; the image scans

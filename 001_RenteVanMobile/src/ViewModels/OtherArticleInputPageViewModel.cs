@@ -139,9 +139,11 @@ namespace RenteVan.Mobile.ViewModels
                     naviPath.Append("/" + languageSetiing + ".QuestionPage?pageNumber=6");
                     naviPath.Append("/" + languageSetiing + ".QuestionPage?pageNumber=7");
                     naviPath.Append("/" + languageSetiing + ".UnaccompaniedBaggagePage");
-                    // This rebuilt stack always includes the main articles page and does not
-                    // consult the decision table.
-                    naviPath.Append("/" + languageSetiing + ".MainArticlesPage");
+                    // The main articles page is pushed only when the decision table enables it.
+                    if (decisionTableService.GetPageTransitionDecisionTable(declaration.CustomsDeclaration).EnableMainArticlePage)
+                    {
+                        naviPath.Append("/" + languageSetiing + ".MainArticlesPage");
+                    }
                     naviPath.Append("/" + languageSetiing + ".OtherArticleInputPage?otherArticleNo=1");
                     string naviStr = naviPath.ToString();
 
