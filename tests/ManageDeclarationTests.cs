@@ -177,7 +177,8 @@ namespace RenteVan.Tests
         }
 
         // Job 15: an old-version declaration is migrated with a notice (answers and articles cleared, so it cannot
-        // be issued) and deleted only once confirmed; edit, add family and copy open basic info with what each carries.
+        // be issued; the others stay as they were) and deleted only once confirmed; edit, add family (arrival and
+        // companions kept) and copy open basic info with what each carries.
         [Fact]
         public void SavedDeclarationIsMigratedDeletedEditedExtendedAndCopied()
         {
@@ -203,6 +204,7 @@ namespace RenteVan.Tests
             Assert.Equal(7, migrated.CustomsDeclaration.YesNoQuestions.Count(q => q.Answer == null));
             Assert.Empty(migrated.CustomsDeclaration.OtherArticles);
             Assert.Equal(0, migrated.HSKeys[0]);
+            Assert.True(Stored("ZEIKAN TARO").CustomsDeclaration.YesNoQuestions[0].Answer);
 
             TapRow(app, "OLD HANAKO", "Delete", "Cancel");
             Assert.NotNull(Stored("OLD HANAKO"));
@@ -219,6 +221,8 @@ namespace RenteVan.Tests
             Assert.IsType<En.BasicInfoPage>(app.CurrentPage);
             Assert.Contains("0312345678", EntryTexts(app.CurrentPage));
             Assert.DoesNotContain("ZEIKAN TARO", EntryTexts(app.CurrentPage));
+            var arrival = Stored(null).CustomsDeclaration.ImmigrationInfo;
+            Assert.Equal(("JL123", 1u), (arrival.FlightNo, arrival.FellowPassengerO20));
 
             // the back key brings the list back up to date
             app.App.MainPage.SendBackButtonPressed();
