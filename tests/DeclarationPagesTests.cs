@@ -99,8 +99,8 @@ namespace RenteVan.Tests
             Assert.Equal(13, declaration.CurrencyKeys[0]);
         }
 
-        // Job 13: the review shows each section and the other articles with their master names, and goes on to
-        // the QR code of this declaration.
+        // Job 13: the review shows each section (an empty amount without its unit) and the other articles with
+        // their master names, and goes on to the QR code of this declaration.
         [Fact]
         public void ReviewShowsTheDeclarationAndGoesOnToTheQRCode()
         {
@@ -112,6 +112,7 @@ namespace RenteVan.Tests
             customs.ImmigrationInfo.FlightNo = "JL123";
             customs.UnaccompaniedBaggage.Count = "2";
             customs.MainArticle.Perfume = "3";
+            customs.MainArticle.AlcoholieBeverages = "";
             customs.OtherArticles.Add(new OtherArticle { Code = "420221", Count = "1", CounterWord = "1", MarketValue = "50000", CurrencyUnitCode = "JPY" });
             customs.OtherArticles.Add(new OtherArticle { Code = "910211", Count = "2", CounterWord = "1", MarketValue = "300", CurrencyUnitCode = "USD" });
             Navigate(app, "/NavigationPageEx/en.ConfirmationPage", declaration);
@@ -126,6 +127,8 @@ namespace RenteVan.Tests
             Assert.Equal(new[] { "Yes", "2/8", "No" }, header.Skip(q1 + 1).Take(3));
             Assert.Contains("Yes 2", header);
             Assert.Contains("3 oz", header);
+            Assert.DoesNotContain(" bottles", header);  // left empty
+            Assert.DoesNotContain(" sticks", header);   // never entered
             var rows = ((ITemplatedItemsView<Cell>)list).TemplatedItems.Cast<ViewCell>().Select(c => Texts(c.View)).ToList();
             Assert.Equal(2, rows.Count);
             Assert.Equal(new[] { "Description of other goods(No.2)", "Wristwatches", "Quantity", "2 piece(s)", "Market value", "300", "Unit", "US dollar (USD)" }, rows[1]);

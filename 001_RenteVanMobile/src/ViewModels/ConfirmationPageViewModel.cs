@@ -153,7 +153,18 @@ namespace RenteVan.Mobile.ViewModels
             answers.Add(answer(customsDeclaration.UnaccompaniedBaggage.Answer));
             Answers = answers;
             UnaccompaniedBaggage = customsDeclaration.UnaccompaniedBaggage;
-            MainArticle = customsDeclaration.MainArticle;
+            // 未入力（空）の数量は null とし、画面では単位も付けずに空欄で表示する
+            MainArticle main = customsDeclaration.MainArticle;
+            Func<string, string> amount = v => string.IsNullOrEmpty(v) ? null : v;
+            MainArticle = new MainArticle
+            {
+                AlcoholieBeverages = amount(main.AlcoholieBeverages),
+                TobaccoCigarettes = amount(main.TobaccoCigarettes),
+                TobaccoCigars = amount(main.TobaccoCigars),
+                TobaccoHeated = amount(main.TobaccoHeated),
+                TobaccoOthers = amount(main.TobaccoOthers),
+                Perfume = amount(main.Perfume)
+            };
 
             List<HSCodeMaster> hsCodes = masterService.GetHSCodeData(languageSetiing);
             List<CounterWordMaster> counterWords = masterService.GetCounterWordData(languageSetiing);
