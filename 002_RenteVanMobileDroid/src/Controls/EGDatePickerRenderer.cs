@@ -13,9 +13,19 @@ namespace RenteVan.Mobile.Droid.Controls
     {
         public EGDatePickerRenderer(Context context) : base(context) { }
 
+        EventHandler<DateChangedEventArgs> dateSelected;
+        EventHandler<FocusEventArgs> focused;
+
         protected override void OnElementChanged(ElementChangedEventArgs<DatePicker> e)
         {
             base.OnElementChanged(e);
+
+            // The element left behind keeps no handler of this renderer.
+            if (e.OldElement != null)
+            {
+                e.OldElement.DateSelected -= dateSelected;
+                e.OldElement.Focused -= focused;
+            }
 
             var element = Element as EGDatePicker;
 
@@ -33,9 +43,8 @@ namespace RenteVan.Mobile.Droid.Controls
                 Control.SetTextColor(Android.Graphics.Color.Black);
             }
 
-            // Handlers are attached on every element change and never removed, so a reused
-            // renderer accumulates subscriptions.
-            element.DateSelected += (sender, arg) => {
+            // Attached to each new element and removed from it when the element changes.
+            element.DateSelected += dateSelected = (sender, arg) => {
                 DateTime date = arg.NewDate;
                 Control.SetTextColor(Android.Graphics.Color.Black);
                 // A picked date only replaces the text when its short form differs from the
@@ -47,7 +56,7 @@ namespace RenteVan.Mobile.Droid.Controls
 
             };
 
-            element.Focused += (sender, arg) => {
+            element.Focused += focused = (sender, arg) => {
                 // While the placeholder is showing, focusing first moves the date to InitDate so
                 // the dialog does not open on 1900/1/1.
                 if (Control.Text == element.Placeholder)
