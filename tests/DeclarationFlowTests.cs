@@ -195,6 +195,16 @@ namespace RenteVan.Tests
             Assert.Equal("北海道", ((PrefectureMaster)PickerNamed(app, "Prefectures").SelectedItem).Name);
             Assert.Equal("札幌市中央区", Field<Editor>(app, "郡・市区町村").Text);
             Assert.Equal("大通西", Field<Editor>(app, "以降の住所").Text);
+
+            // a list that could not be read (as one not yet loaded) finds nothing, and the page stays
+            var unread = new AddressSearchPageViewModel(null, DispatchProxy.Create<IMasterService, UnreadableMaster>());
+            unread.PostalCodeText = "0600042";
+            Assert.Empty(unread.ViewList);
+        }
+
+        public class UnreadableMaster : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo method, object[] args) => throw new System.IO.IOException("address_master.csv");
         }
 
         // Job 6: arrival date, flight number, departure point and companions; Next saves them and opens

@@ -84,6 +84,14 @@ namespace RenteVan.Tests
             AppHarness.Tap(Views(app.CurrentPage).OfType<StackLayout>().Single(s => s.GestureRecognizers.OfType<TapGestureRecognizer>().Any(t => t.Command == article.CurrencySelectCommand)));
             Assert.IsType<Mobile.Views.en.MainCurrencySelectionPage>(app.CurrentPage);
 
+            // a pick, then the list shown again with a currency of another region: nothing is marked, so no Decide
+            var decide = app.CurrentPage.ToolbarItems.Single();
+            var main = app.Find<ListView>();
+            AppHarness.TapRow(main, main.ItemsSource.Cast<CurrencyUnitMaster>().First());
+            Assert.True(decide.IsEnabled);
+            ((INavigatingAware)app.CurrentPage.BindingContext).OnNavigatingTo(new NavigationParameters { { "selectedCurrency", 13 } });
+            Assert.False(decide.IsEnabled);
+
             var footer = (View)app.Find<ListView>().Footer;
             AppHarness.Tap(footer.Descendants().OfType<StackLayout>().Single(s => s.GestureRecognizers.Count > 0));
             Assert.IsType<Mobile.Views.en.CurrencyAreaSelectionPage>(app.CurrentPage);
@@ -138,6 +146,35 @@ namespace RenteVan.Tests
             var payload = ProtoBufEncoder.Decode(Convert.FromBase64String(app.ViewModel<QRCodePageViewModel>().BarcodeValue), null);
             Assert.Equal("ZEIKAN TARO", payload.BasicInfo.Name);
             Assert.Equal("910211", payload.OtherArticles[1].Code);
+
+            // a declaration with no arrival info shows it as "-"
+            customs.ImmigrationInfo = null;
+            Navigate(app, "/NavigationPageEx/en.ConfirmationPage", declaration);
+            app.Tap("Proceed");
+            Assert.StartsWith("Arrival date : -  ", app.ViewModel<QRCodePageViewModel>().Detail.Value);
+        }
+
+        // Job 11 on an iOS phone, in every language: the unit picker can be used only while the chosen article
+        // may be edited.
+        [Fact]
+        public void OnIOSTheUnitPickerFollowsTheArticleLock()
+        {
+            using var app = AppHarness.Start("en-US");
+            ((Headless.PlatformServices)Device.PlatformServices).RuntimePlatform = Device.iOS;
+            foreach (var code in new[] { "ja", "en", "zh-cn", "zh-tw", "ko" })
+            {
+                Application.Current.Properties[Mobile.Constants.AppPropertiesKey.Language] = code;
+                Navigate(app, $"/NavigationPageEx/{code}.OtherArticleInputPage", Declaration(true, false, false, false, false, false, false, false));
+                var article = app.ViewModel<OtherArticleInputPageViewModel>();
+                var pickers = Views(app.CurrentPage).OfType<Picker>().ToList();
+                var codes = pickers.Single(p => p.ItemsSource == article.HSCodes);
+                var units = pickers.Single(p => p.ItemsSource == article.CounterWords);
+                Assert.False(units.IsEnabled, code);
+                codes.SelectedItem = article.HSCodes.Single(h => h.Code == "420221");
+                Assert.True(units.IsEnabled, code);
+                codes.SelectedItem = article.HSCodes.Single(h => h.Key == 1);
+                Assert.False(units.IsEnabled, code);
+            }
         }
     }
 }

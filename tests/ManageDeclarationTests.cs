@@ -148,7 +148,20 @@ namespace RenteVan.Tests
         [Fact]
         public void IssuedDeclarationShowsItsQRCodeAndOffersAFamilyDeclarationOnce()
         {
-            using var app = OpenList(s => Finished(s, "ZEIKAN TARO"));
+            using var app = OpenList(s =>
+            {
+                Finished(s, "ZEIKAN TARO");
+                // question 2 lets the main articles stay empty when the other articles are complete, but its
+                // city is not in Latin letters
+                var kanji = Finished(s, "ZEIKAN HANAKO");
+                kanji.CustomsDeclaration.BasicInfo.City = "千代田区";
+                kanji.CustomsDeclaration.YesNoQuestions.ForEach(q => q.Answer = false);
+                kanji.CustomsDeclaration.YesNoQuestions[1].Answer = true;
+                kanji.CustomsDeclaration.OtherArticles.Add(new RenteVan.Models.OtherArticle { Code = "910211", Count = "1", MarketValue = "300000" });
+                s.UpdateCustomsDeclaration(kanji, true);
+            });
+            TapRow(app, "ZEIKAN HANAKO", "Cancel");
+            Assert.Equal(new[] { "Issue QR code" }, app.Dialogs.Last().Disabled);
             TapRow(app, "ZEIKAN TARO", "Issue QR code");
             Assert.IsType<En.ConfirmationPage>(app.CurrentPage);
             app.Tap("Proceed");

@@ -13,7 +13,8 @@ namespace RenteVan.Headless
 {
     public class PlatformServices : IPlatformServices
     {
-        public string RuntimePlatform => Device.Android;
+        // An Android phone; a test may make it another platform.
+        public string RuntimePlatform { get; set; } = Device.Android;
 
         // There is one thread, and it is the main thread.
         public bool IsInvokeRequired => false;

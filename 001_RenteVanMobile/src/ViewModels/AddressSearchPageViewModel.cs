@@ -136,7 +136,8 @@ namespace RenteVan.Mobile.ViewModels
             // The list is cleared on every keystroke, so only a full code shows candidates; for
             // example, "123456" clears the list and "1234567" fills it.
             _listAddressView.Clear();
-            if (!string.IsNullOrEmpty(text) && text.Length == 7)
+            // Until the master list has loaded (or when it failed to load) nothing is found.
+            if (_listAddressMaster != null && !string.IsNullOrEmpty(text) && text.Length == 7)
             {
                 // Exact string match on the whole 7-character code, so a code with a hyphen or
                 // full-width digits finds nothing.

@@ -140,7 +140,7 @@ namespace RenteVan.Mobile.ViewModels
 
             ImmigrationInfo = customsDeclaration.ImmigrationInfo;
             string dateFormat = stringResourceService.GetStringResource(Constants.ResourceKey.DateFormat, languageSetiing);
-            ImmigrationDate = ImmigrationInfo.ImmigrationDate.ToString(dateFormat);
+            ImmigrationDate = ImmigrationInfo?.ImmigrationDate.ToString(dateFormat);
 
             string yes = stringResourceService.GetStringResource(Constants.ResourceKey.AnswerYes, languageSetiing);
             string no = stringResourceService.GetStringResource(Constants.ResourceKey.AnswerNo, languageSetiing);

@@ -320,13 +320,13 @@ namespace RenteVan.Mobile.ViewModels
             bool isCompletedInputOtherArticle = CheckOtherArticle(declaration, otherArticleDecisionTable);
 
             // An incomplete group is still accepted when its table allows extending and the other
-            // group is complete; note the character check is then skipped.
+            // group is complete; the character check still applies.
             if (!isCompletedInputMainArticle)
             {
                 //主要物品データが決定表で許可されている場合
                 if (mainArticleDecisionTable.ExtendAllowed && isCompletedInputOtherArticle)
                 {
-                    return true;
+                    return this.CheckCharacter(declaration);
                 }
 
                 return false;
@@ -337,7 +337,7 @@ namespace RenteVan.Mobile.ViewModels
                 //その他物品データが決定表で許可されている場合
                 if (otherArticleDecisionTable.ExtendAllowed && isCompletedInputMainArticle)
                 {
-                    return true;
+                    return this.CheckCharacter(declaration);
                 }
 
                 return false;

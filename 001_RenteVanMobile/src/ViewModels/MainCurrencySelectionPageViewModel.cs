@@ -60,6 +60,7 @@ namespace RenteVan.Mobile.ViewModels
                 currency.Selected = false;
             }
             currencyUnit.Selected = true;
+            selectedCurrency = currencyUnit.Key;
             LabelNext = stringResourceService.GetStringResource(Constants.ResourceKey.ToolbarLabelDecide, languageSetiing);
             IsSelected = true;
         }
@@ -202,11 +203,12 @@ namespace RenteVan.Mobile.ViewModels
             }
 
             // Clears old marks on every visit so a pick made before leaving for the region page
-            // does not remain alongside the returned one.
+            // does not remain alongside the returned one; decide waits for a new mark.
             foreach (CurrencyUnitMaster currency in CurrencyUnits)                   //フィールド上のの選択済み通貨コードをリセットする
             {
                 currency.Selected = false;
             }
+            IsSelected = false;
 
             if (parameters.TryGetValue("selectedCurrency", out selectedCurrency))    //引数から通貨コードを取得、フィールド上表示
             {

@@ -252,7 +252,7 @@ namespace RenteVan.Mobile.ViewModels
             this.Name = string.IsNullOrEmpty(this.declaration.CustomsDeclaration?.BasicInfo?.Name)
                 ? "No Name"
                 : this.declaration.CustomsDeclaration.BasicInfo.Name;
-            this.ImmigrationDate = declaration.CustomsDeclaration.ImmigrationInfo.ImmigrationDate;
+            this.ImmigrationDate = declaration.CustomsDeclaration?.ImmigrationInfo?.ImmigrationDate ?? default(DateTime);
 
             var DateFormat = this.stringResourceService.GetStringResource(Constants.ResourceKey.DateFormat, languageSetiing);
             var DatetimeFormat = this.stringResourceService.GetStringResource(Constants.ResourceKey.DatetimeFormat, languageSetiing);

@@ -110,7 +110,11 @@ namespace RenteVan.Mobile.Views.en
             counterWords.SetBinding(IsEnabledProperty, "IsEnableEdit");
             counterWords.Effects.Add(new TextFieldBorderLessEffect());
             counterWords.Effects.Add(new EntryStyleEffect { TextColor = Color.Black });
-            counterWords.IsEnabled = pickerEnabled;
+            // Off Android the unit picker keeps following IsEnableEdit.
+            if (!pickerEnabled)
+            {
+                counterWords.IsEnabled = false;
+            }
 
             var unitRow = CreateInputRow();
             unitRow.Spacing = Resource<double>("IconSpacing");

@@ -20,7 +20,11 @@ namespace RenteVan.Mobile.Views.en
         }
 
         public void Destroy()
-            => QuestionButton.Destroy();
+        {
+            QuestionButton.Destroy();
+            WebViewContents.Navigating -= NavigatingEvent;
+            WebViewContents.Navigated -= NavigatedEvent;
+        }
 
         private void NavigatingEvent(object sender, WebNavigatingEventArgs e)
         {

@@ -170,7 +170,11 @@ namespace RenteVan.Mobile.Views.ja
 			CounterWords.Title = "単位をリストから選択";
 			CounterWords.Effects.Add(new TextFieldBorderLessEffect());
 			CounterWords.Effects.Add(new EntryStyleEffect { TextColor = Color.Black });
-			CounterWords.IsEnabled = IsPickerEnabledOnPlatform;
+			// Off Android the unit picker keeps following IsEnableEdit.
+			if (!IsPickerEnabledOnPlatform)
+			{
+				CounterWords.IsEnabled = false;
+			}
 			counterLayout.Children.Add(CounterWords);
 			section.Add(new ViewCell { View = counterLayout });
 

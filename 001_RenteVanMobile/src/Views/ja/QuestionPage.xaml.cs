@@ -20,6 +20,8 @@ namespace RenteVan.Mobile.Views.ja
         public void Destroy()
         {
             QuestionButton.Destroy();
+            WebViewContents.Navigating -= NavigatingEvent;
+            WebViewContents.Navigated -= NavigatedEvent;
         }
 
         private void NavigatingEvent(object sender, WebNavigatingEventArgs e)

@@ -286,8 +286,11 @@ namespace RenteVan.Mobile.Views.ko
             picker.Effects.Add(new EntryStyleEffect { TextColor = Color.Black });
             // On platforms other than iOS the picker starts disabled, so touches fall through to
             // the tap recognizer on its row, which hands this picker to the bound command as its
-            // parameter.
-            picker.IsEnabled = Device.RuntimePlatform == Device.iOS;
+            // parameter. On iOS a bound picker keeps following IsEnableEdit.
+            if (Device.RuntimePlatform != Device.iOS)
+            {
+                picker.IsEnabled = false;
+            }
             return picker;
         }
     }

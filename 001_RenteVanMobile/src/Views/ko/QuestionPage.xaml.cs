@@ -22,6 +22,8 @@ namespace RenteVan.Mobile.Views.ko
         public void Destroy()
         {
             QuestionButton.Destroy();
+            WebViewContents.Navigating -= NavigatingEvent;
+            WebViewContents.Navigated -= NavigatedEvent;
         }
 
         private void NavigatingEvent(object sender, WebNavigatingEventArgs e)

@@ -263,9 +263,12 @@ namespace RenteVan.Mobile.Views.zhcn
             picker.Effects.Add(new TextFieldBorderLessEffect());
             picker.Effects.Add(new EntryStyleEffect { TextColor = Color.Black });
             // Android starts the picker disabled, so the user opens it by tapping the row, whose
-            // tap command gets this picker as its parameter. A later IsEnableEdit update may
-            // replace this value on the unit picker.
-            picker.IsEnabled = Device.RuntimePlatform != Device.Android;
+            // tap command gets this picker as its parameter. Elsewhere the unit picker keeps
+            // following IsEnableEdit.
+            if (Device.RuntimePlatform == Device.Android)
+            {
+                picker.IsEnabled = false;
+            }
             return picker;
         }
 

@@ -26,6 +26,8 @@ namespace RenteVan.Mobile.Views.zhcn
         public void Destroy()
         {
             this.QuestionButton.Destroy();
+            WebViewContents.Navigating -= NavigatingEvent;
+            WebViewContents.Navigated -= NavigatedEvent;
         }
 
         void NavigatingEvent(object sender, WebNavigatingEventArgs e)

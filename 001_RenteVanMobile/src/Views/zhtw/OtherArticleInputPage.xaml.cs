@@ -112,7 +112,11 @@ namespace RenteVan.Mobile.Views.zhtw
             CounterWords.Title = "從清單中選擇單位";
             CounterWords.Effects.Add(new TextFieldBorderLessEffect());
             CounterWords.Effects.Add(new EntryStyleEffect { TextColor = Color.Black });
-            CounterWords.IsEnabled = Device.RuntimePlatform == Device.iOS;
+            // On iOS the unit picker keeps following IsEnableEdit.
+            if (Device.RuntimePlatform != Device.iOS)
+            {
+                CounterWords.IsEnabled = false;
+            }
             unitRow.Children.Add(CounterWords);
             section.Add(new ViewCell { View = unitRow });
 

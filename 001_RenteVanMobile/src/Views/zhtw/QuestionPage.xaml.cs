@@ -19,6 +19,8 @@ namespace RenteVan.Mobile.Views.zhtw
         public void Destroy()
         {
             QuestionButton.Destroy();
+            WebViewContents.Navigating -= NavigatingEvent;
+            WebViewContents.Navigated -= NavigatedEvent;
         }
 
         private void NavigatingEvent(object sender,WebNavigatingEventArgs e)
