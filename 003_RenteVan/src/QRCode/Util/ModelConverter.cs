@@ -7,7 +7,7 @@ using System.Text;
 
 namespace RenteVan.QRCode.Util {
   internal class ModelConverter {
-    public CustomsDeclaration ToCustomDeclaration(QRData qrCodeData) {
+    public CustomsDeclaration ToCustomsDeclaration(QRData qrCodeData) {
       if (qrCodeData == null) {
         throw new ArgumentNullException(nameof(qrCodeData));
       }
@@ -131,14 +131,14 @@ namespace RenteVan.QRCode.Util {
       if (customsDeclaration.YesNoQuestions != null) {
         foreach (var question in customsDeclaration.YesNoQuestions) {
           qrCodeData.Questions.Add(new QRData.Types.YesNoQuestion() {
-            Answer = (question.Answer.HasValue && question.Answer.Value) ? true : false
+            Answer = question.Answer.HasValue && question.Answer.Value
           });
         }
       }
 
       if (customsDeclaration.UnaccompaniedBaggage != null) {
         qrCodeData.UnaccompaniedBaggage = new QRData.Types.UnaccompaniedBaggage() {
-          Answer = (customsDeclaration.UnaccompaniedBaggage.Answer.HasValue && customsDeclaration.UnaccompaniedBaggage.Answer.Value) ? true : false,
+          Answer = customsDeclaration.UnaccompaniedBaggage.Answer.HasValue && customsDeclaration.UnaccompaniedBaggage.Answer.Value,
           Count = ToUTF16BomByteString(customsDeclaration.UnaccompaniedBaggage.Count)
         };
       }
@@ -192,7 +192,7 @@ namespace RenteVan.QRCode.Util {
     public string ToCSString(byte[] data) {
       // Strips the BOM and trailing NUL added when encoding; leading or trailing U+FEFF or NUL
       // characters that belonged to the text itself are removed as well.
-      return Encoding.Unicode.GetString(data).Trim('\uFEFF').Trim((char)0);
+      return Encoding.Unicode.GetString(data).Trim('\uFEFF').Trim('\0');
     }
 
     public string ToCSString(ByteString data) {

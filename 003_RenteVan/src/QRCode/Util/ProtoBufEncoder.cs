@@ -15,8 +15,8 @@ namespace RenteVan.QRCode.Util {
     /// Produces the raw serialized protobuf bytes; the key argument takes no part in this.
     /// </summary>
     public static byte[] Encode(CustomsDeclaration customsDeclaration, string publickey) {
-      var prec = new ModelConverter();
-      var data = prec.ToQRData(customsDeclaration);
+      var converter = new ModelConverter();
+      var data = converter.ToQRData(customsDeclaration);
       byte[] buf;
       using (var memStream = new MemoryStream()) {
         data.WriteTo(memStream);
@@ -34,8 +34,8 @@ namespace RenteVan.QRCode.Util {
       using (var memStream = new MemoryStream(data)) {
         qrData = QRData.Parser.ParseFrom(memStream);
       }
-      var prec = new ModelConverter();
-      return prec.ToCustomDeclaration(qrData);
+      var converter = new ModelConverter();
+      return converter.ToCustomsDeclaration(qrData);
     }
 
     private static int GetChunkSize(RSACryptoServiceProvider rsa) {
