@@ -29,7 +29,7 @@ namespace RenteVan.Mobile.Droid.Controls
                 if (element != null)
                 {
                     // Buildのレベルが低い場合の対応
-                    if ((int)Build.VERSION.SdkInt <= 22) // Android API 22以下
+                    if (Build.VERSION.SdkInt <= BuildVersionCodes.LollipopMr1) // Android API 22以下
                     {
                         // The array holds left, top, right, bottom in that order, which the
                         // indices 0 to 3 below rely on.

@@ -48,7 +48,7 @@ namespace RenteVan.Mobile.Droid.Controls
 
             var pressedColor = Android.Graphics.Color.White; // 押下時
             var enabledColor = Android.Graphics.Color.White; // 通常時
-            var buttonColor = ((Xamarin.Forms.Color)Application.Current.Resources[$"ButtonColor"]).ToAndroid(); // ボタン色
+            var buttonColor = ((Xamarin.Forms.Color)Application.Current.Resources["ButtonColor"]).ToAndroid(); // ボタン色
             // Both enabled and disabled states map to white, so disabled buttons look the same as
             // enabled ones.
             var states = new Android.Content.Res.ColorStateList(
