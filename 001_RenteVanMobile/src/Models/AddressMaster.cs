@@ -57,14 +57,14 @@ namespace RenteVan.Mobile.Models
         /// </summary>
         public override string ToString()
         {
-            var codenles = " ";
+            var separator = " ";
             var str = new System.Text.StringBuilder();
             str.Append(AddressPrefectures);
-            str.Append(codenles);
+            str.Append(separator);
             str.Append(AddressMunicipality);
-            str.Append(codenles);
+            str.Append(separator);
             str.Append(AddressTownArea);
-            str.Append(codenles);
+            str.Append(separator);
             return str.ToString();
         }
     }

@@ -37,7 +37,7 @@ namespace RenteVan.Mobile.Services
                 }
             };
             //疑問点が増えた場合はここ要調整
-            while (declaration.CustomsDeclaration.YesNoQuestions.Count < (long)QUESTION_COUNT)
+            while (declaration.CustomsDeclaration.YesNoQuestions.Count < QUESTION_COUNT)
             {
                 declaration.CustomsDeclaration.YesNoQuestions.Add(new YesNoQuestion());
             }
@@ -205,7 +205,7 @@ namespace RenteVan.Mobile.Services
             // slots no longer line up.
             declaration.CustomsDeclaration.YesNoQuestions = new List<YesNoQuestion>();
             //疑問点が増えた場合はここ要調整
-            while (declaration.CustomsDeclaration.YesNoQuestions.Count < (long)QUESTION_COUNT)
+            while (declaration.CustomsDeclaration.YesNoQuestions.Count < QUESTION_COUNT)
             {
                 declaration.CustomsDeclaration.YesNoQuestions.Add(new YesNoQuestion());
             }

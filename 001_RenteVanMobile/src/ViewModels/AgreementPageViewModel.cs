@@ -88,7 +88,7 @@ namespace RenteVan.Mobile.ViewModels
         {
             // The terms are served per language from "<lang>/Agreement/index.html" under the base
             // URL.
-            string contentUrl = $"{languageSetiing}" + @"/Agreement/index.html";
+            string contentUrl = languageSetiing + @"/Agreement/index.html";
             UrlWebViewSource source = new UrlWebViewSource
             {
                 Url = Path.Combine(baseUrlService.Get(), contentUrl)
@@ -198,7 +198,7 @@ namespace RenteVan.Mobile.ViewModels
 
         private async void ReloadPage()
         {
-            await navigationService.NavigateAsync("/NavigationPageEx/" + $"{this.languageSetiing}" + ".AgreementPage");
+            await navigationService.NavigateAsync("/NavigationPageEx/" + this.languageSetiing + ".AgreementPage");
         }
 
     }

@@ -113,13 +113,12 @@ namespace RenteVan.Mobile.ViewModels
             // view show the last valid text again, which undoes the keystroke.
             set
             {
-                if (value == null || !validationService.ValidateAlphanumeric(value, null, 9))
+                if (value == null || !validationService.ValidateAlphanumeric(value, null, Constants.MaxLength.PassportNumber))
                 {
                     var vibrationTime = TimeSpan.FromMilliseconds(100);
                     // No vibration before initialization, so restoring empty or invalid saved
                     // values in OnNavigatingTo stays silent.
-                    var initialize = isInitialized;
-                    if (initialize)
+                    if (isInitialized)
                     {
                         Vibration.Vibrate(vibrationTime);
                     }
@@ -156,8 +155,7 @@ namespace RenteVan.Mobile.ViewModels
                 if (value == null || !validateStatus)
                 {
                     var vibrationTime = TimeSpan.FromMilliseconds(100);
-                    var initialize = isInitialized;
-                    if (initialize)
+                    if (isInitialized)
                     {
                         Vibration.Vibrate(vibrationTime);
                     }
@@ -191,8 +189,7 @@ namespace RenteVan.Mobile.ViewModels
                 if (value == null || !validateStatus)
                 {
                     var vibrationTime = TimeSpan.FromMilliseconds(100);
-                    var initialize = isInitialized;
-                    if (initialize)
+                    if (isInitialized)
                     {
                         Vibration.Vibrate(vibrationTime);
                     }
@@ -225,8 +222,7 @@ namespace RenteVan.Mobile.ViewModels
                 if (value == null || !validateStatus)
                 {
                     var vibrationTime = TimeSpan.FromMilliseconds(100);
-                    var initialize = isInitialized;
-                    if (initialize)
+                    if (isInitialized)
                     {
                         Vibration.Vibrate(vibrationTime);
                     }
@@ -248,8 +244,7 @@ namespace RenteVan.Mobile.ViewModels
                 if (value == null || !validationService.ValidateTelephone(value, null, Constants.MaxLength.TelephoneNumber))
                 {
                     var vibrationTime = TimeSpan.FromMilliseconds(100);
-                    var initialize = isInitialized;
-                    if (initialize)
+                    if (isInitialized)
                     {
                         Vibration.Vibrate(vibrationTime);
                     }
@@ -357,7 +352,7 @@ namespace RenteVan.Mobile.ViewModels
                 !string.IsNullOrWhiteSpace(Name) &&
                 !string.IsNullOrWhiteSpace(BasicInfo.Occupation) &&
                 !string.IsNullOrWhiteSpace(Telephone) &&
-                Telephone.Length >= 1 && Telephone.Length <= 11 &&
+                Telephone.Length >= 1 && Telephone.Length <= Constants.MaxLength.TelephoneNumber &&
                 (!string.IsNullOrWhiteSpace(BasicInfo.Prefecture) ||
                  !string.IsNullOrWhiteSpace(City) ||
                  !string.IsNullOrWhiteSpace(Address))

@@ -228,16 +228,16 @@ namespace RenteVan.Mobile.ViewModels
             {
                 // The copy is opened for editing through the same path as Edit, so it gets the
                 // same character clean-up.
-                var employer = declarationService.CopyDeclaration(declaration);
-                this.CorrectDeclaration(employer);
+                var newDeclaration = declarationService.CopyDeclaration(declaration);
+                this.CorrectDeclaration(newDeclaration);
             }
 
             if (selected == actionSheetFamily)
             {
                 // The family declaration is derived from the selected one and opened for editing
                 // like a copy.
-                var employer = declarationService.AddFamilyDeclaration(declaration);
-                this.CorrectDeclaration(employer);
+                var newDeclaration = declarationService.AddFamilyDeclaration(declaration);
+                this.CorrectDeclaration(newDeclaration);
             }
 
             if (selected == actionSheetIssue)

@@ -153,7 +153,7 @@ namespace RenteVan.Mobile.ViewModels
         private void ValidateItem()
         {
             // 入国日選択
-            if (ImmigrationInfo != null && (ImmigrationInfo.ImmigrationDate.Equals(DateTime.Parse("0001/01/01")) == false || selectedImmigrationDate == true))
+            if (ImmigrationInfo != null && (ImmigrationInfo.ImmigrationDate.Equals(DateTime.MinValue) == false || selectedImmigrationDate == true))
             {
                 //便名
                 //出発地

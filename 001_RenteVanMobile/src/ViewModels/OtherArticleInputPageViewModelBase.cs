@@ -157,7 +157,7 @@ namespace RenteVan.Mobile.ViewModels
 
                 // Invalid or too long input is rejected and the stored text is kept. The else
                 // branch raises PropertyChanged so the entry snaps back to the last valid text.
-                if (tmpValue != null && validationService.ValidateNumeric(tmpValue, 0, Constants.MaxLength.ArticleCount))
+                if (tmpValue != null && validationService.ValidateNumeric(tmpValue, Constants.MinNumber.Zero, Constants.MaxLength.ArticleCount))
                 {
                     if (tmpValue.Equals(""))
                     {
@@ -198,7 +198,7 @@ namespace RenteVan.Mobile.ViewModels
             set
             {
                 var tmpValue = value?.Replace(" ", "");
-                if (tmpValue != null && validationService.ValidateNumeric(tmpValue, 0, Constants.MaxLength.ArticleMarketValue))
+                if (tmpValue != null && validationService.ValidateNumeric(tmpValue, Constants.MinNumber.Zero, Constants.MaxLength.ArticleMarketValue))
                 {
                     if (tmpValue.Equals(""))
                     {

@@ -254,22 +254,22 @@ namespace RenteVan.Mobile.ViewModels
                 : this.declaration.CustomsDeclaration.BasicInfo.Name;
             this.ImmigrationDate = declaration.CustomsDeclaration?.ImmigrationInfo?.ImmigrationDate ?? default(DateTime);
 
-            var DateFormat = this.stringResourceService.GetStringResource(Constants.ResourceKey.DateFormat, languageSetiing);
-            var DatetimeFormat = this.stringResourceService.GetStringResource(Constants.ResourceKey.DatetimeFormat, languageSetiing);
-            var ImmigrationDate = this.stringResourceService.GetStringResource(Constants.ResourceKey.ImmigrationDate, languageSetiing);
-            var UpdateDatetime = this.stringResourceService.GetStringResource(Constants.ResourceKey.UpdateDatetime, languageSetiing);
+            var dateFormat = this.stringResourceService.GetStringResource(Constants.ResourceKey.DateFormat, languageSetiing);
+            var datetimeFormat = this.stringResourceService.GetStringResource(Constants.ResourceKey.DatetimeFormat, languageSetiing);
+            var immigrationDateText = this.stringResourceService.GetStringResource(Constants.ResourceKey.ImmigrationDate, languageSetiing);
+            var updateDatetimeText = this.stringResourceService.GetStringResource(Constants.ResourceKey.UpdateDatetime, languageSetiing);
 
             // Null when the immigration info is missing. A zero-tick DateTime counts as unset. The
             // comparison is on formatted text, so both sides must use the same format.
-            var id_immigrationDate = this.declaration.CustomsDeclaration?.ImmigrationInfo?.ImmigrationDate.ToString(DateFormat);
-            id_immigrationDate = (string.IsNullOrEmpty(id_immigrationDate) || id_immigrationDate.Equals(new DateTime(0).ToString(DateFormat)))
+            var immigrationDate = this.declaration.CustomsDeclaration?.ImmigrationInfo?.ImmigrationDate.ToString(dateFormat);
+            immigrationDate = (string.IsNullOrEmpty(immigrationDate) || immigrationDate.Equals(DateTime.MinValue.ToString(dateFormat)))
                         ? "-"
-                        : id_immigrationDate;
+                        : immigrationDate;
 
             // The update time is always shown converted to UTC.
-            var displayUpdateDatetime = this.declaration.CustomsDeclaration?.UpdateTime.ToUniversalTime().ToString(DatetimeFormat);
+            var displayUpdateDatetime = this.declaration.CustomsDeclaration?.UpdateTime.ToUniversalTime().ToString(datetimeFormat);
 
-            this.Detail.Value = string.Format("{0} : {1}  {2} : {3}", ImmigrationDate, id_immigrationDate, UpdateDatetime, displayUpdateDatetime);
+            this.Detail.Value = string.Format("{0} : {1}  {2} : {3}", immigrationDateText, immigrationDate, updateDatetimeText, displayUpdateDatetime);
             // This is the same string whose QR version sized BarcodeOptions above. Changing one
             // without the other mis-sizes the image.
             this.BarcodeValue = stringQR;

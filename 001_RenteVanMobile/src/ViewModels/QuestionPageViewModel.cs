@@ -219,13 +219,13 @@ namespace RenteVan.Mobile.ViewModels
             // For example, page 3 in "ja" loads "ja/Question3/index.html" under the base URL.
             var url = string.Format("{0}/Question{1}/index.html", this.languageSetiing, PageNumber);
 
-            var json = new Xamarin.Forms.UrlWebViewSource()
+            var htmlSource = new Xamarin.Forms.UrlWebViewSource()
             {
                 Url = System.IO.Path.Combine(
                     baseUrlService.Get(),
                     url)
             };
-            this.WebSource = json;
+            this.WebSource = htmlSource;
 
             this.UpdateUI();
 

@@ -54,7 +54,7 @@ namespace RenteVan.Mobile.ViewModels
                 var val = value?.Replace(" ", "");
                 // Input that fails numeric validation is not stored; the old value is re-raised so
                 // the bound entry reverts to it.
-                if (val != null && validationService.ValidateNumeric(val, 0, Constants.MaxLength.UnaccompaniedBaggageCount))
+                if (val != null && validationService.ValidateNumeric(val, Constants.MinNumber.Zero, Constants.MaxLength.UnaccompaniedBaggageCount))
                 {
                     // Empty input is kept as empty so a cleared field stays blank instead of
                     // becoming "0".
@@ -69,8 +69,8 @@ namespace RenteVan.Mobile.ViewModels
                         var n = uint.Parse(val);
                         // Every non-digit from the "#,0" format becomes a space, whatever the
                         // culture's group separator is, e.g. 12345 shows as "12 345".
-                        var val2 = regexNum.Replace(n.ToString("#,0"), " ");
-                        SetProperty(ref _unaccompaniedBaggageCount, val2);
+                        var valEdited = regexNum.Replace(n.ToString("#,0"), " ");
+                        SetProperty(ref _unaccompaniedBaggageCount, valEdited);
                     }
                     // The declaration keeps the unformatted digits, never the spaced display
                     // string.
