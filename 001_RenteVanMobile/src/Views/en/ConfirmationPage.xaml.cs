@@ -15,10 +15,10 @@ namespace RenteVan.Mobile.Views.en
         {
             // Must run before any named control is used.
             InitializeComponent();
-            OtherArticleList.ItemTemplate = new DataTemplate(new ba { parentValues = new object[] { this } }.LoadDataTemplate);
+            OtherArticleList.ItemTemplate = new DataTemplate(new OtherArticleRowTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
         }
 
-        private sealed partial class ba
+        private sealed partial class OtherArticleRowTemplate
         {
             internal object[] parentValues;
 
