@@ -34,9 +34,9 @@ namespace RenteVan.Mobile.Views.en
             {
                 // A URL containing "bottom" or "about:blank" is treated as reaching the end, which
                 // enables the button.
-                var emptyPage = e.Url.Contains("bottom") || e.Url.Contains("about:blank");
+                var reachedEnd = e.Url.Contains("bottom") || e.Url.Contains("about:blank");
                 var answered = QuestionButton.Answer != null;
-                QuestionButton.IsEnabled = emptyPage || answered;
+                QuestionButton.IsEnabled = reachedEnd || answered;
             }
         }
 
