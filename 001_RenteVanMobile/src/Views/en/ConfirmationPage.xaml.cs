@@ -293,11 +293,9 @@ namespace RenteVan.Mobile.Views.en
 
                 // Only the root layout becomes the cell's view; the separators are children of
                 // that layout, so the last separator is the row's bottom edge.
-                var cell = new ViewCell() {
+                return new ViewCell() {
                     View = rootLayout
                 };
-
-                return cell;
             }
 
             /// <summary>
