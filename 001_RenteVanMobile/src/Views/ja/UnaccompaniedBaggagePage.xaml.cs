@@ -33,8 +33,8 @@ namespace RenteVan.Mobile.Views.ja
             {
                 // A navigation whose URL contains "bottom" or "about:blank" unlocks the answer; an
                 // existing answer also unlocks it.
-                var url = e.Url.Contains("bottom") || e.Url.Contains("about:blank");
-                QuestionButton.IsEnabled = url | QuestionButton.Answer.HasValue;
+                var reachedBottom = e.Url.Contains("bottom") || e.Url.Contains("about:blank");
+                QuestionButton.IsEnabled = reachedBottom | QuestionButton.Answer.HasValue;
             }
         }
         void NavigatedEvent(object sender, WebNavigatedEventArgs e)
