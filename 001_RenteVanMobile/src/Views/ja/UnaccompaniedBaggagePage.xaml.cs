@@ -46,8 +46,7 @@ namespace RenteVan.Mobile.Views.ja
             // The page script's isScroll() is expected to return "true" while the page can still
             // be scrolled; any other result, including null or a failed call, is taken to mean no
             // scrolling is possible, so the answer is unlocked.
-            var hoge = await WebViewContents.EvaluateJavaScriptAsync("isScroll()");
-            if (hoge != "true")
+            if (await WebViewContents.EvaluateJavaScriptAsync("isScroll()") != "true")
             {
                 QuestionButton.IsEnabled = true;
             }
