@@ -187,7 +187,7 @@ namespace RenteVan.Tests
             var master = typeof(AddressSearchPageViewModel).GetField("_listAddressMaster", BindingFlags.Instance | BindingFlags.NonPublic);
             Assert.True(SpinWait.SpinUntil(() => master.GetValue(app.CurrentPage.BindingContext) != null, 5000));
 
-            app.Type("entryDeparture", "0600042");
+            app.Type("entryPostalCode", "0600042");
             var list = app.Find<ListView>();
             Assert.Equal(new[] { "北海道 札幌市中央区 大通西 " }, list.ItemsSource.Cast<string>());
             AppHarness.TapRow(list, "北海道 札幌市中央区 大通西 ");

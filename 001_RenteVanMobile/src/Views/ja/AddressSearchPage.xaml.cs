@@ -14,7 +14,7 @@ public partial class AddressSearchPage : ContentPage
     /// </summary>
     public AddressSearchPage()
     {
-        // Must run first; it builds the XAML tree, including the entryDeparture reference.
+        // Must run first; it builds the XAML tree, including the entryPostalCode reference.
         InitializeComponent();
     }
 }
