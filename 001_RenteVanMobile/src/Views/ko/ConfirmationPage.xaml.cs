@@ -13,10 +13,10 @@ namespace RenteVan.Mobile.Views.ko
         {
             // Builds the XAML layout; named elements are unset until it runs.
             InitializeComponent();
-            OtherArticleList.ItemTemplate = new DataTemplate(new OrderItemTemplate().LoadDataTemplate);
+            OtherArticleList.ItemTemplate = new DataTemplate(new OtherArticleRowTemplate().LoadDataTemplate);
         }
 
-        private sealed partial class OrderItemTemplate
+        private sealed partial class OtherArticleRowTemplate
         {
             /// <summary>
             /// Builds the cell view in code: item number and name, then count, price and
