@@ -43,24 +43,24 @@ namespace RenteVan.Mobile.Views.ko
                 formattedString.Spans.Add(new Span { Text = ")" });
                 itemLabel.FormattedText = formattedString;
 
-                var orderInfoLayout = new StackLayout
+                var itemLayout = new StackLayout
                 {
                     Spacing = 0.0,
                     Padding = new Thickness(0.0, 10.0, 0.0, 10.0)
                 };
-                orderInfoLayout.Children.Add(itemLabel);
-                rootLayout.Children.Add(orderInfoLayout);
+                itemLayout.Children.Add(itemLabel);
+                rootLayout.Children.Add(itemLayout);
                 rootLayout.Children.Add(CreateLine());
 
-                var orderNameLabel = CreateLabel();
-                orderNameLabel.SetBinding(Label.TextProperty, "Name");
-                var orderNameLayout = new StackLayout
+                var nameLabel = CreateLabel();
+                nameLabel.SetBinding(Label.TextProperty, "Name");
+                var nameLayout = new StackLayout
                 {
                     Spacing = 0.0,
                     Padding = new Thickness(0.0, 10.0, 0.0, 10.0)
                 };
-                orderNameLayout.Children.Add(orderNameLabel);
-                rootLayout.Children.Add(orderNameLayout);
+                nameLayout.Children.Add(nameLabel);
+                rootLayout.Children.Add(nameLayout);
                 rootLayout.Children.Add(CreateLine());
 
                 var countIcon = new Controls.ImageEx { Source = "number.png" };
