@@ -33,9 +33,9 @@ namespace RenteVan.Mobile.Views.ko
                 // A navigation whose URL contains "bottom" is taken as the page reporting its end
                 // was reached; "about:blank" also counts.
                 var isEnd = e.Url.Contains("bottom") || e.Url.Contains("about:blank");
-                var isButton = QuestionButton.Answer != null;
+                var isAnswer = QuestionButton.Answer != null;
 
-                QuestionButton.IsEnabled = isEnd || isButton;
+                QuestionButton.IsEnabled = isEnd || isAnswer;
             }
         }
 
