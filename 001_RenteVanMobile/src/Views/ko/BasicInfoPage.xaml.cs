@@ -42,7 +42,7 @@ namespace RenteVan.Mobile.Views.ko
 
             var section = new Section { Title = "" };
 
-            var introCell = new ViewCell {
+            section.Add(new ViewCell {
                 View = new StackLayout {
                     Padding = new Thickness(16, 20, 16, 14),
                     BackgroundColor = Color.White,
@@ -53,8 +53,7 @@ namespace RenteVan.Mobile.Views.ko
                         }
                     }
                 }
-            };
-            section.Add(introCell);
+            });
 
             var passportEntry = new Entry {
                 Style = (Style)resources["InfoEntry"],
