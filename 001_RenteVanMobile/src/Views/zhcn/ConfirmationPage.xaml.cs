@@ -14,10 +14,10 @@ namespace RenteVan.Mobile.Views.zhcn
         {
             // Must run first; named elements from the markup are null until it returns.
             InitializeComponent();
-            OtherArticleList.ItemTemplate = new DataTemplate(new t { parentValues = new object[] { this } }.LoadDataTemplate);
+            OtherArticleList.ItemTemplate = new DataTemplate(new OtherArticleRowTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
         }
 
-        private sealed partial class t
+        private sealed partial class OtherArticleRowTemplate
         {
             internal object[] parentValues;
 
