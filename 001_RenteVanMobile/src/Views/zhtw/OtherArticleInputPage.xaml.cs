@@ -103,7 +103,7 @@ namespace RenteVan.Mobile.Views.zhtw
             unitTap.SetBinding(TapGestureRecognizer.CommandProperty, "ShowCounterWordPickerCommand");
             unitTap.CommandParameter = CounterWords;
             unitRow.GestureRecognizers.Add(unitTap);
-            unitRow.Children.Add(Icon("setting.png"));
+            unitRow.Children.Add(CreateIcon("setting.png"));
             CounterWords.Style = Resource<Style>("InfoPicker");
             CounterWords.SetBinding(Xamarin.Forms.Picker.ItemsSourceProperty, "CounterWords");
             CounterWords.ItemDisplayBinding = new Binding("Name");
@@ -133,7 +133,7 @@ namespace RenteVan.Mobile.Views.zhtw
             var currencyTap = new TapGestureRecognizer();
             currencyTap.SetBinding(TapGestureRecognizer.CommandProperty, "CurrencySelectCommand");
             currencyRow.GestureRecognizers.Add(currencyTap);
-            currencyRow.Children.Add(Icon("setting.png"));
+            currencyRow.Children.Add(CreateIcon("setting.png"));
             var currency = new Label {
                 FontSize = Resource<double>("FontLarge"),
                 HorizontalOptions = LayoutOptions.FillAndExpand
@@ -222,7 +222,7 @@ namespace RenteVan.Mobile.Views.zhtw
             return (T)Xamarin.Forms.Application.Current.Resources[key];
         }
 
-        private static Image Icon(string source) {
+        private static Image CreateIcon(string source) {
             return new Image {
                 Source = source,
                 WidthRequest = Resource<double>("CellIconSize"),
@@ -237,7 +237,7 @@ namespace RenteVan.Mobile.Views.zhtw
                 Padding = new Thickness(16, 18, 16, 6),
                 Spacing = 10,
                 Children = {
-                    Icon(icon),
+                    CreateIcon(icon),
                     new Label { Style = Resource<Style>("LabelSection"), Text = title }
                 }
             };
