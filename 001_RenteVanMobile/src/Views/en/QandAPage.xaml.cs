@@ -1,12 +1,10 @@
-#pragma warning disable XFS0002
-#pragma warning disable 1591
 namespace RenteVan.Mobile.Views.en {
 	using Xamarin.Forms;
 	using Xamarin.Forms.Xaml;
 	
 	
-	[Xamarin.Forms.Xaml.XamlCompilationAttribute(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-	public partial class QandAPage : global::Xamarin.Forms.ContentPage {
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class QandAPage : ContentPage {
 		
 		public QandAPage() {
 			// The WebView stays blank until the BindingContext provides WebSource.Value.

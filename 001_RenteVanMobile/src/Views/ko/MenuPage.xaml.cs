@@ -6,8 +6,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class MenuPage : global::Xamarin.Forms.ContentPage {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MenuPage : ContentPage {
         
         public MenuPage() {
             // Loads the XAML list; MenuItems and both selection commands bind only once a

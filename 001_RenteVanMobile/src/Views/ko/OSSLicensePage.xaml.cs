@@ -6,8 +6,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class OSSLicensePage : global::Xamarin.Forms.ContentPage {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class OSSLicensePage : ContentPage {
         
         public OSSLicensePage() {
             // Loads the XAML web view, whose Source follows WebSource.Value from the binding

@@ -3,8 +3,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace RenteVan.Mobile.Views.zhcn {
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class QRCodePage: global::Xamarin.Forms.ContentPage {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class QRCodePage: ContentPage {
         
         /// <summary>
         /// InitializeComponent must run first so that Scroll and the bindings exist.
