@@ -121,7 +121,7 @@ namespace RenteVan.Mobile.Services
             // returns a fresh sorted copy.
             if (language == "ja")
             {
-                return masters.OrderBy(prefectures => prefectures.Code).ToList();
+                return masters.OrderBy(prefecture => prefecture.Code).ToList();
             }
             else
             {
